@@ -22,9 +22,9 @@ public class EatCoin : MonoBehaviour
     }
     void _win()
     {
-        if (count == _countWin)
+        if (count == _countWin && !Func._instance.IsWin)
         {
-            Func._instance.IsWin = true;
+            FindObjectOfType<SetStar>()._isWin();
         }
     }
 }

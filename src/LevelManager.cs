@@ -85,7 +85,7 @@ public class LevelManager : MonoBehaviour
     {
         foreach (var item in _levelList)
         {
-            PlayerPrefs.SetInt("Level" + _levelList.IndexOf(item).ToString(), 1);
+            PlayerPrefs.SetInt("Level" + (_levelList.IndexOf(item) + 1).ToString(), 1);
         }
     }
 }

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class LineDrawManager : MonoBehaviour
+public class LinePhysics : MonoBehaviour
 {
-    public static LineDrawManager _instance;
+    public static LinePhysics _instance;
     public Material _mater;
     public float _lineSize;
     public PhysicsMaterial2D _phy;
@@ -48,6 +48,10 @@ public class LineDrawManager : MonoBehaviour
         {
             _startLine(new Vector2[] { mousePos });
         }
+        if (Input.GetMouseButton(0) && _line != null)
+        {
+            _drawLine(mousePos);
+        }
         if (Input.GetMouseButtonUp(0) && _line != null)
         {
             _endLine();
@@ -91,6 +95,9 @@ public class LineDrawManager : MonoBehaviour
             rigi.sharedMaterial = _phy;
 
             _startPosCollider.offset = _line.GetPosition(0);
+            _lineCount++;
+            Func._instance.CountLine = _lineCount;
+            Time.timeScale = 1;
         }
         _line = null;
 
