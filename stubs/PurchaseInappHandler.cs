@@ -8,7 +8,13 @@ public class PurchaseInappHandler : MonoBehaviour
 
     protected void Awake()
     {
+        if (mInstance)
+        {
+            Destroy(gameObject);
+            return;
+        }
         mInstance = this;
+        DontDestroyOnLoad(gameObject);
     }
 
     // Only a test's own subclass may answer paid.

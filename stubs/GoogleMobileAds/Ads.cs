@@ -1,4 +1,5 @@
 // Stand-in for Google Mobile Ads' ad objects (ad service): loading raises OnAdLoaded, showing and hiding are logged.
+#pragma warning disable CS0067
 using System;
 using UnityEngine;
 
