@@ -31,14 +31,11 @@ namespace UnityEngine
     public class SpriteRenderer : Component
     {
         public Color color = Color.white;
-        public Sprite sprite;
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, name = "sprite" };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { name = "sprite" };
     }
 
     public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }

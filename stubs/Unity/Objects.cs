@@ -98,12 +98,6 @@ namespace UnityEngine
             else if (was && !activeInHierarchy) Engine.Deactivate(this);
         }
 
-        public void SendMessage(string method, object value = null)
-        {
-            foreach (var mb in comps.OfType<MonoBehaviour>().ToArray()) Engine.Call(mb, method, value);
-        }
-
-        public static GameObject Find(string name) => Engine.all.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.all.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
     }
@@ -119,7 +113,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public void SendMessage(string method, object value = null) => go.SendMessage(method, value);
     }
 
     public class Behaviour : Component
@@ -142,7 +135,6 @@ namespace UnityEngine
     {
         internal bool awoken, started;
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.Start(this, routine);
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines() { foreach (var c in Engine.coroutines.Where(c => c.owner == this)) c.done = true; }
         public static void print(object message) => Debug.Log(message);
     }
@@ -211,7 +203,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform _parent;
         internal readonly List<Transform> children = new List<Transform>();
@@ -221,8 +213,6 @@ namespace UnityEngine
         public Transform parent { get => _parent; set => SetParent(value); }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         public void SetParent(Transform p, bool worldPositionStays = true)
         {

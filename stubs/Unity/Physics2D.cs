@@ -101,7 +101,6 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public float gravityScale = 1, mass = 1, drag, angularDrag = 0.05f, angularVelocity;
-        public Vector2 velocity;
         public PhysicsMaterial2D sharedMaterial;
         /// <summary>The sum of the forces pushed on the body.</summary>
         public Vector2 totalForce;
@@ -113,8 +112,6 @@ namespace UnityEngine
         public Collision2D(GameObject other) { gameObject = other; }
         public GameObject gameObject { get; }
         public Transform transform => gameObject.transform;
-        public Collider2D collider => gameObject.GetComponent<Collider2D>();
-        public Rigidbody2D rigidbody => gameObject.GetComponent<Rigidbody2D>();
     }
 
     public static class Physics2D
