@@ -2,7 +2,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -126,19 +125,9 @@ public static class Program
             Say($"{verb} {name} onClick");
             return;
         }
-        var targets = Scenes.Wires.TryGetValue(g, out var w) && w.method == method
-            ? new MonoBehaviour[] { w.target } : g.GetComponentsInChildren<MonoBehaviour>(true).Where(m => m.gameObject == g).ToArray();
-        var done = "";
-        foreach (var t in targets)
-            for (var ty = t.GetType(); ty != typeof(MonoBehaviour); ty = ty.BaseType)
-            {
-                var m = ty.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-                if (m == null) continue;
-                m.Invoke(t, null);
-                done += " " + ty.Name + "." + method;
-                break;
-            }
-        Say($"{verb} {name}:" + (done == "" ? " no " + method + " there" : done));
+        var to = Scenes.Wires.TryGetValue(g, out var w) && w.method == method ? w.target.gameObject : g;
+        Say($"{verb} {name} {method}");
+        to.SendMessage(method);
     }
 
     // Mouse down at the first point, through the others over 5 frames each, up one frame after the last.

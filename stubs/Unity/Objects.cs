@@ -98,6 +98,13 @@ namespace UnityEngine
             else if (was && !activeInHierarchy) Engine.Deactivate(this);
         }
 
+        /// <summary>Calls the method, public or not, on each behaviour of this object that has it; says so when none has.</summary>
+        public void SendMessage(string method, object value = null)
+        {
+            if (!comps.OfType<MonoBehaviour>().ToArray().Select(mb => Engine.Call(mb, method, value)).ToList().Contains(true))
+                Debug.Log("SendMessage " + method + " has no receiver!");
+        }
+
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.all.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
     }
