@@ -144,18 +144,12 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public abstract class UnityEventBase
-    {
-        internal abstract UnityEventBase Copy();
-    }
-
-    public class UnityEvent : UnityEventBase
+    public class UnityEvent
     {
         List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
-        internal override UnityEventBase Copy()
+        internal UnityEvent Copy()
         {
             var c = (UnityEvent)MemberwiseClone();
             c.listeners = new List<UnityAction>(listeners);
