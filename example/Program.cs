@@ -131,19 +131,26 @@ public static class Program
     }
 
     // Mouse down at the first point, through the others over 5 frames each, up one frame after the last.
+    // Where the scene holds the game's ScrollRect, Unity's UI ScrollRect would move its panel with the finger
+    // and its event triggers would call _startDrag and _endDrag: the host does both.
     static void Drag(float[] v)
     {
         Vector3 P(int i) => new Vector3(v[2 * i], v[2 * i + 1], 0);
+        var list = Engine.Objects.Select(g => g.GetComponent<ScrollRect>()).FirstOrDefault(r => r && r.isActiveAndEnabled);
         Input.mousePosition = P(0);
         Input.SetMouseButton(0, true);
+        if (list) list.gameObject.SendMessage("_startDrag");
         Frame();
         for (int i = 1; i < v.Length / 2; i++)
             for (int s = 1; s <= 5; s++)
             {
-                Input.mousePosition = Vector3.Lerp(P(i - 1), P(i), s / 5f);
+                var to = Vector3.Lerp(P(i - 1), P(i), s / 5f);
+                if (list) list._panel.anchoredPosition += new Vector2(to.x - Input.mousePosition.x, 0);
+                Input.mousePosition = to;
                 Frame();
             }
         Input.SetMouseButton(0, false);
+        if (list) list.gameObject.SendMessage("_endDrag");
         Frame();
         Say("drag " + string.Join(" ", v));
     }

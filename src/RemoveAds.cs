@@ -22,8 +22,8 @@ public class RemoveAds : MonoBehaviour
     public void initremoveads()
     {
         Func._instance.RemoveAds = 1;
+        ShowAdmob.Instance.hideBanner();
         GlobalVariable.isremoveads = true;
         gameObject.SetActive(false);
-        ShowAdmob.Instance.hideBanner();
     }
 }

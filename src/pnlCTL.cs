@@ -64,6 +64,7 @@ public class pnlCTL : MonoBehaviour
             {
 				AutoFade.LoadLevel("StageManager",0.25f,0,Color.clear);
             }
+            ((LinePhysics)_Line.GetComponent<LinePhysics>()).enabled = true;
             Func._instance._buttonSound();
         }
     }
@@ -167,6 +168,7 @@ public class pnlCTL : MonoBehaviour
 
         TweenPosition lineHintTween = _LineHint.GetComponent<TweenPosition>();
         lineHintTween.ResetToBeginning();
+        Func._instance.NowPnlShow = string.Empty;
         if (Func._instance.CountLine == 0)
         {
             Time.timeScale = 0;
@@ -206,6 +208,7 @@ public class pnlCTL : MonoBehaviour
         {
             storeTween.ResetToBeginning();
         }
+        Func._instance.NowPnlShow = string.Empty;
         ((LinePhysics)_Line.GetComponent<LinePhysics>()).enabled = true;
 
         Func._instance._buttonSound();
@@ -230,6 +233,7 @@ public class pnlCTL : MonoBehaviour
         _pnlBG.SetActive(false);
         TweenPosition storeTween = _pnlStore.GetComponent<TweenPosition>();
         storeTween.ResetToBeginning();
+        Func._instance.NowPnlShow = string.Empty;
         ((LinePhysics)_Line.GetComponent<LinePhysics>()).enabled = true;
         if (Func._instance.CountLine == 0)
         {

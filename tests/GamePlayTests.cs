@@ -86,20 +86,22 @@ public class GamePlayTests : GamePlayHost
         Assert.Equal("Hint", F.NowPnlShow);
         Do("click btnCloseHint _closeHint");
         Assert.False(On("pnlBG"));
+        Assert.Equal("", F.NowPnlShow);
 
         Do("click btnShop _showPnlStore");
         Assert.Equal("Shop", F.NowPnlShow);
         Do("click btnCloseShop _closePnlStore");
+        Assert.Equal("", F.NowPnlShow);
         Assert.True(draw.enabled);
         Assert.Equal(0, Scale);
-        Do(Line, "click btnShop _showPnlStore", "wait 1.1");
+        Do("click btnShop _showPnlStore", "key Escape", Line);
+        Assert.Equal(1, F.CountLine);
+        Assert.Equal(1, Scale);
+        Do("click btnShop _showPnlStore", "wait 1.1");
         Assert.Equal(0, Scale);
         Do("click pnlBG _closOutside");
         Assert.False(On("pnlBG"));
         Assert.Equal(new Vector3(0, -773, 0), Find("pnlStore").transform.localPosition);
-        Assert.Equal(1, Scale);
-        Do("click btnShop _showPnlStore", "key Escape");
-        Assert.Equal("", F.NowPnlShow);
         Assert.Equal(1, Scale);
         Do("key Escape", "wait 0.5");
         Assert.NotNull(Find("LevelMNGNgui"));

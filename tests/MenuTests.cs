@@ -101,6 +101,10 @@ public class MenuTests : Host
         Assert.False(p1.GetChild(2).GetComponent<Button>().interactable);
         Assert.Equal("40", p2.GetChild(19).GetComponent<Text>().text);
         Assert.False(p2.GetChild(19).GetComponent<Button>().interactable);
+        Do("drag 1100 300 200 300", "wait 1");
+        Assert.Equal(-1280f, Find("Panel").transform.localPosition.x, 0.1f);
+        Do("drag 300 300 400 300", "wait 1");
+        Assert.Equal(-1280f, Find("Panel").transform.localPosition.x, 0.1f);
 
         Do("click unlock _unLock", "scene LevelList");
         Assert.Equal(1, PlayerPrefs.GetInt("Level40"));
@@ -164,13 +168,15 @@ public class MenuTests : Host
     }
 
     [Fact]
-    public void RemoveAdsNeedsPaymentAndThenNoBannerOnANewStart()
+    public void RemoveAdsNeedsPaymentThenHidesTheBannerAndNoneOnANewStart()
     {
         Do("click btnRemoveAds _RemoveAds");
         Assert.Equal(0, F.RemoveAds);
         Assert.True(Active("btnRemoveAds"));
         PayEverything();
+        Output.GetStringBuilder().Clear();
         Do("click btnRemoveAds _RemoveAds");
+        Assert.Contains("hidden", Output.ToString());
         Assert.Equal(1, F.RemoveAds);
         Assert.True(GlobalVariable.isremoveads);
         Assert.False(Active("btnRemoveAds"));
