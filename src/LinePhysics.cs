@@ -204,7 +204,7 @@ public class LinePhysics : MonoBehaviour
 
     void _addPolygonCollider()
     {
-        var comp = _line.gameObject.AddComponent<CompositeCollider2D>();
+        var comp = _line.gameObject.GetComponent<CompositeCollider2D>();
         if (comp == null)
         {
             comp = _line.gameObject.AddComponent<CompositeCollider2D>();

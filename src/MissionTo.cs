@@ -58,7 +58,6 @@ public class MissionTo : MonoBehaviour
         if (_setStar._c != null)
         {
             _setStar._noWin();
-            _setStar._c = null;
         }
     }
 }

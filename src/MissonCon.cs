@@ -192,8 +192,8 @@ public class MissonCon : MonoBehaviour
     void OnTriggerExit2D(Collider2D other)
     {
 
-        if (_type == MissionType.Cham_Thoat || (_type == MissionType.Stay
-             && other.transform.tag == _other))
+        if ((_type == MissionType.Cham_Thoat || _type == MissionType.Stay)
+             && other.transform.tag == _other)
 
         {
             _isCheck = false;

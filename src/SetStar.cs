@@ -94,7 +94,7 @@ public class SetStar : MonoBehaviour
         }
         _effectWin.SetActive(false);
         Func._instance.IsWin = false;
-
+        _c = null;
     }
     IEnumerator _delay()
     {
@@ -210,23 +210,23 @@ public class SetStar : MonoBehaviour
             if (GamePlayManager._setStar >= PlayerPrefs.GetInt("Level" + Func._instance.LevelSelect + "Star"))
             {
                 _tex = ScaleTexture(_tex, 182, 182 * _tex.height / _tex.width);
-                byte[] tmpImage = _tex.EncodeToPNG();
-                string pathTMP = System.IO.Path.Combine("/sdcard/brainlines/", "Level" + Func._instance.LevelSelect.ToString() + ".png");
-                System.IO.File.WriteAllBytes(pathTMP, tmpImage);
                 Func._instance._tex[Func._instance.LevelSelect] = Sprite.Create(_tex,
                     new Rect(0.0f, 0.0f, _tex.width, _tex.height)
                     , new Vector2(0f, 0f));
+                byte[] tmpImage = _tex.EncodeToPNG();
+                string pathTMP = System.IO.Path.Combine("/sdcard/brainlines/", "Level" + Func._instance.LevelSelect.ToString() + ".png");
+                System.IO.File.WriteAllBytes(pathTMP, tmpImage);
 
 
             }
-            GetComponent<SetStar>().enabled = false;
 
 
         }
-        catch (System.Exception)
+        catch (System.Exception e)
         {
-
+            Debug.Log(e);
         }
+        GetComponent<SetStar>().enabled = false;
     }
 
     void _checkForder()

@@ -23,6 +23,7 @@ public class SpringPush : MonoBehaviour
             if (_body.localScale.y<=1f)
             {
                 StartCoroutine(_push(_rigi, Vector3.up, 4, null, 0f));
+                _coli = null;
             }
         }
         _setSpring();
@@ -59,9 +60,9 @@ public class SpringPush : MonoBehaviour
     {
         yield return new WaitForSeconds(time);
 
+        int x = 500;
         for (int i = 0; i < count; i++)
         {
-            int x = 500;
             if (_r == null)
             {
                 break;

@@ -22,8 +22,10 @@ public class Test : MonoBehaviour {
 	void Update () {
 		if (_coli != null){
 			//Lo xo luc keo xuong
-			if(_body.localScale.y <= 1)
-			StartCoroutine(_push(_rigi,Vector3.up,4,null,0f));
+			if(_body.localScale.y <= 1){
+				StartCoroutine(_push(_rigi,Vector3.up,4,null,0f));
+				_coli = null;
+			}
 		}				
 
 		_setSpring ();		
@@ -58,8 +60,8 @@ public class Test : MonoBehaviour {
 	/// </summary>
 	public IEnumerator _push(Rigidbody2D _r, Vector3 dir,int count,GameObject destroys,float time){
 		yield return new WaitForSeconds(time);
+		int x = 500;
 		for (int i = 0; i < count; i++) {
-			int x = 500;
 			if(_r == null){
 				break;
 			}

@@ -11,7 +11,7 @@ public class pnlCTL : MonoBehaviour
     bool _isWatchingADs, _isWatchingLink;
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (Func._instance.NowPnlShow == "Ads")
             {
@@ -74,8 +74,6 @@ public class pnlCTL : MonoBehaviour
 
         if (!_isWatchingLink)
         {
-            _isWatchingLink = true;
-
             ((LinePhysics)_Line.GetComponent<LinePhysics>()).enabled = false;
             Func._instance.NowPnlShow = "Ads";
             Time.timeScale = 0;
@@ -143,6 +141,7 @@ public class pnlCTL : MonoBehaviour
     }
     public void callprocesshint()
     {
+        _isWatchingLink = true;
         TweenPosition hintTween = _pnlHint.GetComponent<TweenPosition>();
         TweenPosition adsTween = _pnlADs.GetComponent<TweenPosition>();
         TweenPosition lineHintTween = _LineHint.GetComponent<TweenPosition>();

@@ -69,7 +69,7 @@ public class GamePlayTests : GamePlayHost
     {
         Play(1, false);
         var draw = Get<LinePhysics>("LineDraw");
-        Do("click btnHint _showPnlAds", "wait 1.1");
+        Do("click btnHint _showPnlAds", "click btnCloseAds _closePnlAds", "click btnHint _showPnlAds", "wait 1.1");
         Assert.Equal("Ads", F.NowPnlShow);
         Assert.True(On("pnlBG"));
         Assert.False(draw.enabled);
@@ -94,7 +94,14 @@ public class GamePlayTests : GamePlayHost
         Assert.Equal("", F.NowPnlShow);
         Assert.True(draw.enabled);
         Assert.Equal(0, Scale);
-        Do("click btnShop _showPnlStore", "key Escape", Line);
+        Do("click btnShop _showPnlStore");
+        Input.SetKey(KeyCode.Escape, true);
+        Do("wait 0.1");
+        Input.SetKey(KeyCode.Escape, false);
+        Assert.Equal("", F.NowPnlShow);
+        Do("wait 0.5");
+        Assert.Null(Find("LevelMNGNgui"));
+        Do(Line);
         Assert.Equal(1, F.CountLine);
         Assert.Equal(1, Scale);
         Do("click btnShop _showPnlStore", "wait 1.1");
@@ -142,7 +149,7 @@ public class GamePlayTests : GamePlayHost
         {
             var body = Get<Rigidbody2D>(ball);
             Do($"hit {spring} {ball}", "wait 0.1");
-            Assert.True(body.totalForce.y >= 2000);
+            Assert.Equal(500 + 500 + 498 + 494, body.totalForce.y);
             Assert.Equal(0, body.totalForce.x);
             Do($"unhit {spring} {ball}", "wait 0.1");
             var f = body.totalForce;
@@ -174,7 +181,7 @@ public class GamePlayTests : GamePlayHost
     public void ScreenRatioIsLoggedAndFrameRateShown()
     {
         Play(1, false);
-        Assert.Matches(@"(?m)^1280\r?$", Output.ToString());
+        Assert.Matches(@"(?m)^1\.77777\d*\r?$", Output.ToString());
         Assert.Matches(@"\[label\] [\d.]+ ms \(\d+ fps\)", Output.ToString());
     }
 }

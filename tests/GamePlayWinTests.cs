@@ -36,7 +36,7 @@ public class GamePlayWinTests : GamePlayHost
     public void ALeaveOrATrapStopsTheCountdownAndASpikeBarsTheWin()
     {
         Play(29);
-        Do("touch BlueCup/Top BlueBall", "wait 1.1");
+        Do("touch BlueCup/Top BlueBall", "leave BlueCup/Top Ball", "wait 1.1");
         Assert.True(On("Count2"));
         Do("leave BlueCup/Top BlueBall", "wait 0.1");
         Assert.False(Counting);
@@ -123,7 +123,7 @@ public class GamePlayWinTests : GamePlayHost
         Do("click btnX2Coin x2Coin");
         Assert.Contains("Rewarded video", Output.ToString());
         Assert.Equal(30, F.CoinAfterGame);
-        Assert.Equal(50, F.Coin);
+        Assert.Equal(30, F.Coin);
         Assert.False(On("btnX2Coin"));
         Do("click btnShare _share");
         Assert.Contains("Share: ", Output.ToString());
@@ -132,13 +132,13 @@ public class GamePlayWinTests : GamePlayHost
         Do("send pnlWin _setStar3");
         Assert.True(On("pnlWin/Star3"));
         Assert.Equal(10, F.CoinAfterGame);
-        Assert.Equal(60, F.Coin);
+        Assert.Equal(40, F.Coin);
         Assert.Equal(10f, F._getTimeTheBest(1));
 
         Restart();
         Win(15);
         Assert.Equal(0, F.CoinAfterGame);
-        Assert.Equal(60, F.Coin);
+        Assert.Equal(40, F.Coin);
         Assert.False(On("btnX2Coin"));
         Assert.Equal(10f, F._getTimeTheBest(1));
     }
