@@ -50,7 +50,7 @@ public class LevelMNGNgui : MonoBehaviour {
 	//Fill du lieu level vao list
 	void _fillList(){
 		foreach (_buttonCTl obj in _levelList) {
-			GameObject objs = (GameObject)Instantiate(_button);
+			GameObject objs = Instantiate(_button);
 			ButtonNgui levelButton = objs.GetComponent<ButtonNgui>();
 			// Level numbers are the 1-based list position, and the saved keys below are built from
 			// them.
@@ -97,12 +97,12 @@ public class LevelMNGNgui : MonoBehaviour {
 				// more entries than the highest level.
 				if (PlayerPrefs.GetInt("Level"+levelButton.numLevel+"Star") == 0)
 				{
-					UI2DSprite _testimage = levelButton.gameObject.transform.GetChild(1).GetComponent<UI2DSprite>();
+					UI2DSprite _testimage = levelButton.transform.GetChild(1).GetComponent<UI2DSprite>();
 					_testimage.sprite2D = Func._instance._ResourceTex[levelButton.numLevel];
 				}
 				else
 				{
-					UI2DSprite _testimage = levelButton.gameObject.transform.GetChild(1).GetComponent<UI2DSprite>();
+					UI2DSprite _testimage = levelButton.transform.GetChild(1).GetComponent<UI2DSprite>();
 					if (Func._instance._tex[levelButton.numLevel] != null)
 					{
 						_testimage.sprite2D = Func._instance._tex[levelButton.numLevel];

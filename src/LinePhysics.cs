@@ -117,7 +117,7 @@ public class LinePhysics : MonoBehaviour
         Collider2D[] cols = Physics2D.OverlapPointAll(mouseP);
         foreach (var item in cols)
         {
-            if (_checkCollider(item.transform.transform.tag, tags) == true)
+            if (_checkCollider(item.transform.tag, tags) == true)
             {
                 return true;
             }

@@ -13,7 +13,7 @@ public class ScaleGamePlay : MonoBehaviour
     }
     void _setScale()
     {
-        withHeightRaito = (float)Screen.width / (float)Screen.height;
+        withHeightRaito = (float)Screen.width / Screen.height;
         Debug.Log(withHeightRaito);
 
 

@@ -13,8 +13,8 @@ public class ScrollRect : MonoBehaviour
     void Start()
     {
         distance = new float[_pnl.Length];
-        _pnlDis = (int)Mathf.Abs(_pnl[1].GetComponent<RectTransform>().anchoredPosition.x
-            - _pnl[0].GetComponent<RectTransform>().anchoredPosition.x);
+        _pnlDis = (int)Mathf.Abs(_pnl[1].anchoredPosition.x
+            - _pnl[0].anchoredPosition.x);
     }
 
     // Update is called once per frame
@@ -22,7 +22,7 @@ public class ScrollRect : MonoBehaviour
     {
         for (int i = 0; i < _pnl.Length; i++)
         {
-            distance[i] = Mathf.Abs(_center.transform.position.x - _pnl[i].transform.position.x);
+            distance[i] = Mathf.Abs(_center.position.x - _pnl[i].position.x);
         }
 
         float minDis = Mathf.Min(distance);

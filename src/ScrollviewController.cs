@@ -13,8 +13,8 @@ public class ScrollviewController : MonoBehaviour
     {
 		//mảng sô lượng bên trong scrollview
         _dis = new float[_tran.childCount];
-        scrview.GetComponent<UIScrollView>().onDragStarted += this.StartDrag;
-        scrview.GetComponent<UIScrollView>().onDragFinished += this.OnDragEnd;
+        scrview.onDragStarted += this.StartDrag;
+        scrview.onDragFinished += this.OnDragEnd;
         scrview.GetComponent<UICenterOnChild>().onFinished += this.DoneSpring;
         _isLeave = false;
     }
@@ -51,9 +51,9 @@ public class ScrollviewController : MonoBehaviour
 			} 
 			#endregion
 			// Pages are 1196 units apart with page 0 at 292, e.g. page 2 gives 292 − 2392 = −2100.
-			scrview.gameObject.transform.localPosition = new Vector2(292 + (Func._instance.NumStage * -1196), 0);
+			scrview.transform.localPosition = new Vector2(292 + (Func._instance.NumStage * -1196), 0);
 			//offset
-			scrview.gameObject.GetComponent<SpringPanel>().target = new Vector2(292 + (Func._instance.NumStage * -1196), 0);
+			scrview.GetComponent<SpringPanel>().target = new Vector2(292 + (Func._instance.NumStage * -1196), 0);
 			// clipOffset is the negative of the position so the clip area stays over the same
 			// content.
 			scrview.GetComponent<UIPanel> ().clipOffset = new Vector2 (-(292+ (Func._instance.NumStage* -1196)),0)	;		
@@ -73,7 +73,7 @@ public class ScrollviewController : MonoBehaviour
 		{
 			// Distance from the reference point to each page. The smallest one is the page now
 			// showing.
-			_dis [i] = Mathf.Abs(_tranDefault.transform.position.x - _tran.GetChild(i).position.x);
+			_dis [i] = Mathf.Abs(_tranDefault.position.x - _tran.GetChild(i).position.x);
 		}
 
 		//lấy khoảng cách min 
@@ -142,7 +142,7 @@ public class ScrollviewController : MonoBehaviour
         //Get Lấy vị trí của tranDefault 
         for (int i = 0; i < _tran.childCount; ++i)
         {
-            _dis[i] = Mathf.Abs(_tranDefault.transform.position.x - _tran.GetChild(i).position.x);
+            _dis[i] = Mathf.Abs(_tranDefault.position.x - _tran.GetChild(i).position.x);
         }
 
         //lấy khoảng cách min 
@@ -164,7 +164,7 @@ public class ScrollviewController : MonoBehaviour
 
         for (int i = 0; i < _tran.childCount; ++i)
         {
-            _dis[i] = Mathf.Abs(_tranDefault.transform.position.x - _tran.GetChild(i).position.x);
+            _dis[i] = Mathf.Abs(_tranDefault.position.x - _tran.GetChild(i).position.x);
         }
 
         //lấy khoảng cách min 

@@ -10,7 +10,7 @@ public class SetMission : MonoBehaviour
     {
         for (int i = 0; i < transform.childCount; i++)
         {
-            var obj = transform.GetChild(i).transform.GetComponent<setID>();
+            var obj = transform.GetChild(i).GetComponent<setID>();
             if (obj!=null)
             {
                 if (obj._type==setID.IdName.GreenCup)

@@ -20,8 +20,8 @@ public class SetStar : MonoBehaviour
         int height = Screen.height;
 
         RectTransform canvas = _khungGamePlay.GetComponentInParent<Canvas>().GetComponent<RectTransform>();
-        Vector2 canvasMin = canvas.transform.TransformPoint(canvas.rect.min);
-        Vector2 canvasMax = canvas.transform.TransformPoint(canvas.rect.max);
+        Vector2 canvasMin = canvas.TransformPoint(canvas.rect.min);
+        Vector2 canvasMax = canvas.TransformPoint(canvas.rect.max);
         Vector2 frameMin = _khungGamePlay.TransformPoint(_khungGamePlay.rect.min);
         Vector2 frameMax = _khungGamePlay.TransformPoint(_khungGamePlay.rect.max);
 
@@ -57,7 +57,7 @@ public class SetStar : MonoBehaviour
 
     public void _hide3()
     {
-        _3.gameObject.SetActive(false);
+        _3.SetActive(false);
     }
     public void _hide2()
     {
@@ -80,17 +80,17 @@ public class SetStar : MonoBehaviour
     public void _noWin()
     {
         StopAllCoroutines();
-        if (_3.gameObject != null)
+        if (_3 != null)
         {
-            _3.gameObject.SetActive(false);
+            _3.SetActive(false);
         }
-        if (_2.gameObject != null)
+        if (_2 != null)
         {
-            _2.gameObject.SetActive(false);
+            _2.SetActive(false);
         }
-        if (_1.gameObject != null)
+        if (_1 != null)
         {
-            _1.gameObject.SetActive(false);
+            _1.SetActive(false);
         }
         _effectWin.SetActive(false);
         Func._instance.IsWin = false;
@@ -137,8 +137,8 @@ public class SetStar : MonoBehaviour
         int width = Screen.width;
         int height = Screen.height;
         RectTransform canvas = _khungGamePlay.GetComponentInParent<Canvas>().GetComponent<RectTransform>();
-        Vector2 canvasMin = canvas.transform.TransformPoint(canvas.rect.min);
-        Vector2 canvasMax = canvas.transform.TransformPoint(canvas.rect.max);
+        Vector2 canvasMin = canvas.TransformPoint(canvas.rect.min);
+        Vector2 canvasMax = canvas.TransformPoint(canvas.rect.max);
         Vector2 frameMin = _khungGamePlay.TransformPoint(_khungGamePlay.rect.min);
         Vector2 frameMax = _khungGamePlay.TransformPoint(_khungGamePlay.rect.max);
 
@@ -226,7 +226,7 @@ public class SetStar : MonoBehaviour
         {
             Debug.Log(e);
         }
-        GetComponent<SetStar>().enabled = false;
+        enabled = false;
     }
 
     void _checkForder()
@@ -248,14 +248,11 @@ public class SetStar : MonoBehaviour
     {
         Texture2D result = new Texture2D(targetWidth, targetHeight, source.format, false);
 
-        float incX = (1.0f / (float)targetWidth);
-        float incY = (1.0f / (float)targetHeight);
-
-        for (int i = 0; i < result.height; ++i)
+                for (int i = 0; i < result.height; ++i)
         {
             for (int j = 0; j < result.width; ++j)
             {
-                Color newColor = source.GetPixelBilinear((float)j / (float)result.width, (float)i / (float)result.height);
+                Color newColor = source.GetPixelBilinear((float)j / result.width, (float)i / result.height);
                 result.SetPixel(j, i, newColor);
             }
         }

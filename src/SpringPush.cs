@@ -48,7 +48,7 @@ public class SpringPush : MonoBehaviour
     {
         float _y = transform.localPosition.y;
         float _x = (_y-minY)/ space;
-        _body.transform.localScale = new Vector3(1,_x , 1);
+        _body.localScale = new Vector3(1,_x , 1);
     }
 
     public IEnumerator _push(

@@ -49,7 +49,7 @@ public class Test : MonoBehaviour {
 		// The scale tracks height above minY relative to space, so the body stretches and squashes
 		// as the object moves.
 		float value = (posY-minY)/space;
-		_body.transform.localScale = new Vector3(1,value,1);
+		_body.localScale = new Vector3(1,value,1);
 	}
 	#endregion
 

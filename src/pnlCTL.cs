@@ -64,7 +64,7 @@ public class pnlCTL : MonoBehaviour
             {
 				AutoFade.LoadLevel("StageManager",0.25f,0,Color.clear);
             }
-            ((LinePhysics)_Line.GetComponent<LinePhysics>()).enabled = true;
+            _Line.GetComponent<LinePhysics>().enabled = true;
             Func._instance._buttonSound();
         }
     }
@@ -74,7 +74,7 @@ public class pnlCTL : MonoBehaviour
 
         if (!_isWatchingLink)
         {
-            ((LinePhysics)_Line.GetComponent<LinePhysics>()).enabled = false;
+            _Line.GetComponent<LinePhysics>().enabled = false;
             Func._instance.NowPnlShow = "Ads";
             Time.timeScale = 0;
             _pnlBG.SetActive(true);
@@ -88,7 +88,7 @@ public class pnlCTL : MonoBehaviour
         }
         else
         {
-            ((LinePhysics)_Line.GetComponent<LinePhysics>()).enabled = false;
+            _Line.GetComponent<LinePhysics>().enabled = false;
             Time.timeScale = 0;
             _pnlBG.SetActive(true);
 
@@ -122,7 +122,7 @@ public class pnlCTL : MonoBehaviour
         TweenPosition adsTween = _pnlADs.GetComponent<TweenPosition>();
         adsTween.ResetToBeginning();
         Func._instance.NowPnlShow = string.Empty;
-        ((LinePhysics)_Line.GetComponent<LinePhysics>()).enabled = true;
+        _Line.GetComponent<LinePhysics>().enabled = true;
         if (Func._instance.CountLine == 0)
         {
             Time.timeScale = 0;
@@ -163,7 +163,7 @@ public class pnlCTL : MonoBehaviour
         _pnlBG.SetActive(false);
         TweenPosition hintTween = _pnlHint.GetComponent<TweenPosition>();
         hintTween.ResetToBeginning();
-        ((LinePhysics)_Line.GetComponent<LinePhysics>()).enabled = true;
+        _Line.GetComponent<LinePhysics>().enabled = true;
 
         TweenPosition lineHintTween = _LineHint.GetComponent<TweenPosition>();
         lineHintTween.ResetToBeginning();
@@ -208,7 +208,7 @@ public class pnlCTL : MonoBehaviour
             storeTween.ResetToBeginning();
         }
         Func._instance.NowPnlShow = string.Empty;
-        ((LinePhysics)_Line.GetComponent<LinePhysics>()).enabled = true;
+        _Line.GetComponent<LinePhysics>().enabled = true;
 
         Func._instance._buttonSound();
     }
@@ -223,7 +223,7 @@ public class pnlCTL : MonoBehaviour
         storeTween.from = new Vector3(0, -773, 0);
         storeTween.to = Vector3.zero;
         Func._instance.NowPnlShow = "Shop";
-        ((LinePhysics)_Line.GetComponent<LinePhysics>()).enabled = false;
+        _Line.GetComponent<LinePhysics>().enabled = false;
         Time.timeScale = 0;
         Func._instance._buttonSound();
     }
@@ -233,7 +233,7 @@ public class pnlCTL : MonoBehaviour
         TweenPosition storeTween = _pnlStore.GetComponent<TweenPosition>();
         storeTween.ResetToBeginning();
         Func._instance.NowPnlShow = string.Empty;
-        ((LinePhysics)_Line.GetComponent<LinePhysics>()).enabled = true;
+        _Line.GetComponent<LinePhysics>().enabled = true;
         if (Func._instance.CountLine == 0)
         {
             Time.timeScale = 0;

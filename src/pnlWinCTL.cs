@@ -33,7 +33,7 @@ public class pnlWinCTL : MonoBehaviour
         x50.text = GameLanguage.gameTexts.getText("x50Coin");
         Time.timeScale = 0;
         _min._minCamHide();
-        ((LinePhysics)_line.GetComponent<LinePhysics>()).enabled = false;
+        _line.GetComponent<LinePhysics>().enabled = false;
         _showTime(_txtTime.GetComponent<UILabel>());
         PlayerPrefs.SetInt("Level" + (Func._instance.LevelSelect + 1), 1);
         if (GamePlayManager._setStar == 1)
@@ -56,7 +56,7 @@ public class pnlWinCTL : MonoBehaviour
         }
         else
         {
-            x50.gameObject.transform.parent.gameObject.SetActive(false);
+            x50.transform.parent.gameObject.SetActive(false);
             Func._instance.CoinAfterGame = 0;
          
         }
@@ -121,7 +121,7 @@ public class pnlWinCTL : MonoBehaviour
             _coinAFterGame.text = Func._instance.CoinAfterGame.ToString();
             Func._instance.Coin += (_coin / 2);
             Func._instance._buttonSound();
-            x50.gameObject.transform.parent.gameObject.SetActive(false);
+            x50.transform.parent.gameObject.SetActive(false);
         });
         
     }
