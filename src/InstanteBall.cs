@@ -25,10 +25,10 @@ public class InstanteBall : MonoBehaviour
         for (int i = 0; i < _numBall; i++)
         {
             yield return new WaitForSeconds(1f);
-            GameObject Ball = Instantiate(_ball);
-            Ball.transform.SetParent(this.transform);
-            Ball.transform.localScale = new Vector2(10, 10);
-            Ball.transform.localPosition = new Vector2(0, -28.6f);
+            GameObject ball = Instantiate(_ball);
+            ball.transform.SetParent(this.transform);
+            ball.transform.localScale = new Vector2(10, 10);
+            ball.transform.localPosition = new Vector2(0, -28.6f);
             count--;
         }
     }

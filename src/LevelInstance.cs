@@ -44,10 +44,10 @@ public class LevelInstance : MonoBehaviour
     {
         if (_bb != null)
         {
-            GameObject _bb2 = Instantiate(_bb);
-            _bb2.transform.SetParent(transform);
-            _bb2.transform.localPosition = _whereBB;
-            _bb2.transform.localScale = _scaleBB;
+            GameObject bb = Instantiate(_bb);
+            bb.transform.SetParent(transform);
+            bb.transform.localPosition = _whereBB;
+            bb.transform.localScale = _scaleBB;
         }
         
         if (_Wallset != null)

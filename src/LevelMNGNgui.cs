@@ -19,14 +19,14 @@ public class LevelMNGNgui : MonoBehaviour {
 	public GameObject _gird1;
 	private GameObject newButton;
 	private ButtonNgui button;
-	private int g = 0,b,allsum;
+	private int page = 0,onPage,allsum;
 	#endregion
 	/// <summary>
 	/// The grid pages are built in Awake so they exist before _fillList in Start parents buttons
 	/// under them.
 	/// </summary>
 	void Awake () {
-		_createGird ();
+		_createGrid ();
 	}
 
 	void Start () {
@@ -50,24 +50,24 @@ public class LevelMNGNgui : MonoBehaviour {
 	//Fill du lieu level vao list
 	void _fillList(){
 		foreach (_buttonCTl obj in _levelList) {
-			GameObject objs = Instantiate(_button);
-			ButtonNgui levelButton = objs.GetComponent<ButtonNgui>();
+			GameObject clone = Instantiate(_button);
+			ButtonNgui levelButton = clone.GetComponent<ButtonNgui>();
 			// Level numbers are the 1-based list position, and the saved keys below are built from
 			// them.
 			levelButton.numLevel = _levelList.IndexOf(obj)+1;
-			objs.name = "Level "+(_levelList.IndexOf(obj)+1).ToString();
-			// Six buttons per page: b counts within a page and g is the page index, so level 7
+			clone.name = "Level "+(_levelList.IndexOf(obj)+1).ToString();
+			// Six buttons per page: onPage counts within a page and page is the page index, so level 7
 			// lands under child 1. _tran needs at least one page per six levels or GetChild fails.
-			if(b<6){
-			objs.transform.SetParent(_tran.GetChild(g));
-				b++;
+			if(onPage<6){
+			clone.transform.SetParent(_tran.GetChild(page));
+				onPage++;
 			}
-			if(b == 6){
-				b = 0;
-				g++;
+			if(onPage == 6){
+				onPage = 0;
+				page++;
 			}
-			if(objs != null){
-				objs.transform.localScale = Vector3.one;
+			if(clone != null){
+				clone.transform.localScale = Vector3.one;
 				// A saved "Level{n}" of 1 unlocks the button. "Level{n}Star" holds 0 to 3 stars.
 				if(PlayerPrefs.GetInt("Level"+levelButton.numLevel) == 1){						
 					obj._unlock = 1;
@@ -97,19 +97,19 @@ public class LevelMNGNgui : MonoBehaviour {
 				// more entries than the highest level.
 				if (PlayerPrefs.GetInt("Level"+levelButton.numLevel+"Star") == 0)
 				{
-					UI2DSprite _testimage = levelButton.transform.GetChild(1).GetComponent<UI2DSprite>();
-					_testimage.sprite2D = Func._instance._ResourceTex[levelButton.numLevel];
+					UI2DSprite thumbnail = levelButton.transform.GetChild(1).GetComponent<UI2DSprite>();
+					thumbnail.sprite2D = Func._instance._ResourceTex[levelButton.numLevel];
 				}
 				else
 				{
-					UI2DSprite _testimage = levelButton.transform.GetChild(1).GetComponent<UI2DSprite>();
+					UI2DSprite thumbnail = levelButton.transform.GetChild(1).GetComponent<UI2DSprite>();
 					if (Func._instance._tex[levelButton.numLevel] != null)
 					{
-						_testimage.sprite2D = Func._instance._tex[levelButton.numLevel];
+						thumbnail.sprite2D = Func._instance._tex[levelButton.numLevel];
 					}
 					else
 					{
-						_testimage.sprite2D = Func._instance._ResourceTex[levelButton.numLevel];
+						thumbnail.sprite2D = Func._instance._ResourceTex[levelButton.numLevel];
 					}
 				}
 				// Running star total. The label is rewritten on every pass, so it ends with the
@@ -126,18 +126,18 @@ public class LevelMNGNgui : MonoBehaviour {
 	}
 	//Save trang thai khoa cua Level
 	void _saveAll(){
-		GameObject[] _button = GameObject.FindGameObjectsWithTag ("LevelButton");
-		foreach (GameObject continer in _button) {
-			ButtonNgui _numLever = continer.GetComponent<ButtonNgui>();
-			PlayerPrefs.SetInt ("Level"+_numLever.numLevel, _numLever._unlock);
+		GameObject[] buttons = GameObject.FindGameObjectsWithTag ("LevelButton");
+		foreach (GameObject container in buttons) {
+			ButtonNgui levelButton = container.GetComponent<ButtonNgui>();
+			PlayerPrefs.SetInt ("Level"+levelButton.numLevel, levelButton._unlock);
 		}
 	}
-	void _createGird(){
+	void _createGrid(){
 		for (int i = 0; i < _numTranParent; i++) {
-			GameObject _gird = Instantiate(_gird1);
-			_gird.transform.SetParent(_tran);
-			_gird.transform.localScale = Vector3.one;
-			_gird.name = "Level"+i;
+			GameObject grid = Instantiate(_gird1);
+			grid.transform.SetParent(_tran);
+			grid.transform.localScale = Vector3.one;
+			grid.name = "Level"+i;
 		}
 	}
 	/// <summary>

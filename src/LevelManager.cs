@@ -69,11 +69,11 @@ public class LevelManager : MonoBehaviour
     }
     void _saveAll()
     {
-        GameObject[] button = GameObject.FindGameObjectsWithTag("LevelButton");
-        foreach (var item in button)
+        GameObject[] buttons = GameObject.FindGameObjectsWithTag("LevelButton");
+        foreach (var item in buttons)
         {
-            LevelButton button2 = item.GetComponent<LevelButton>();
-            PlayerPrefs.SetInt("Level" + button2._levelText.text, button2._unLocked);
+            LevelButton levelButton = item.GetComponent<LevelButton>();
+            PlayerPrefs.SetInt("Level" + levelButton._levelText.text, levelButton._unLocked);
         }
     }
     void _loadLevel(string name, int num)

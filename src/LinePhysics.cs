@@ -18,7 +18,7 @@ public class LinePhysics : MonoBehaviour
     CircleCollider2D _endPosCollider;
     CircleCollider2D _startPosCollider;
     bool _lineSleep;
-    public int LineCount1
+    public int LineCount
     {
         set { _lineCount = value; }
         get { return _lineCount; }
@@ -79,8 +79,8 @@ public class LinePhysics : MonoBehaviour
     }
     void _endLine()
     {
-        float legth = getLegth(_line.transform);
-        if (legth < 1.0f)
+        float length = getLength(_line.transform);
+        if (length < 1.0f)
         {
             Destroy(_line.gameObject);
         }
@@ -89,7 +89,7 @@ public class LinePhysics : MonoBehaviour
             Rigidbody2D rigi = _line.gameObject.AddComponent<Rigidbody2D>();
             _addPolygonCollider();
             rigi.gravityScale = 50;
-            rigi.mass = 0.15f * legth / _lineSize;
+            rigi.mass = 0.15f * length / _lineSize;
             rigi.drag = 0.4f;
             rigi.angularDrag = 0.2f;
             rigi.sharedMaterial = _phy;
@@ -103,7 +103,7 @@ public class LinePhysics : MonoBehaviour
 
         
     }
-    float getLegth(Transform trans)
+    float getLength(Transform trans)
     {
         float value = 0;
         for (int i = 1; i < _line.positionCount; i++)
@@ -130,8 +130,8 @@ public class LinePhysics : MonoBehaviour
         {
             return false;
         }
-        Vector2 mousePos = transform.TransformPoint(position);
-        RaycastHit2D hit = cast(_endPosCollider, mousePos, _unDrawn);
+        Vector2 worldPos = transform.TransformPoint(position);
+        RaycastHit2D hit = cast(_endPosCollider, worldPos, _unDrawn);
         bool isOk = false;
         if (hit.transform == null)
         {
@@ -174,7 +174,7 @@ public class LinePhysics : MonoBehaviour
         }
         return v;
     }
-    float _vector(Vector2 v)
+    float _vectorAngle(Vector2 v)
     {
         float angle;
         if (v.x < 0)
@@ -197,7 +197,7 @@ public class LinePhysics : MonoBehaviour
         }
         return angle;
     }
-    int getStart(float p)
+    int getSign(float p)
     {
         return p >= 0 ? 1 : -1;
     }
@@ -214,20 +214,16 @@ public class LinePhysics : MonoBehaviour
         PolygonCollider2D polygon = _line.gameObject.AddComponent<PolygonCollider2D>();
         Vector2[] colliderPoint = new Vector2[_line.positionCount * 4 - 4];
         int len = 0;
-        int len2 = colliderPoint.Length - 1;
+        int last = colliderPoint.Length - 1;
         for (int i = 1; i < _line.positionCount; i++)
         {
             Vector2 p1 = _line.GetPosition(i - 1);
             Vector2 p2 = _line.GetPosition(i);
-            Vector2 p3 = new Vector2(p1.y - p2.y, p2.x - p1.x).normalized * _lineSize / 2;
-            Vector2 null1 = p1 + p3;
-            Vector2 null2 = p2 + p3;
-            Vector2 null3 = p1 - p3;
-            Vector2 null4 = p2 - p3;
-            colliderPoint[len] = null1;
-            colliderPoint[len + 1] = null2;
-            colliderPoint[len2 - len] = null3;
-            colliderPoint[len2 - (len + 1)] = null4;
+            Vector2 halfWidth = new Vector2(p1.y - p2.y, p2.x - p1.x).normalized * _lineSize / 2;
+            colliderPoint[len] = p1 + halfWidth;
+            colliderPoint[len + 1] = p2 + halfWidth;
+            colliderPoint[last - len] = p1 - halfWidth;
+            colliderPoint[last - (len + 1)] = p2 - halfWidth;
             len += 2;
         }
         polygon.SetPath(0, colliderPoint);

@@ -4,7 +4,7 @@ public class ScaleGamePlay : MonoBehaviour
 {
     public Vector2 _scaleOnRatio = new Vector2(.1f, .1f);
     private Transform _myTran;
-    private float withHeightRaito;
+    private float widthHeightRatio;
     // Use this for initialization
     void Start()
     {
@@ -13,8 +13,8 @@ public class ScaleGamePlay : MonoBehaviour
     }
     void _setScale()
     {
-        withHeightRaito = (float)Screen.width / Screen.height;
-        Debug.Log(withHeightRaito);
+        widthHeightRatio = (float)Screen.width / Screen.height;
+        Debug.Log(widthHeightRatio);
 
 
 

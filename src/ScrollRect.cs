@@ -35,11 +35,11 @@ public class ScrollRect : MonoBehaviour
         }
         if (!_dragging)
         {
-            LerpToBttn(minPnlNum * -_pnlDis);
+            LerpToPanel(minPnlNum * -_pnlDis);
         }
     }
 
-    void LerpToBttn(int position)
+    void LerpToPanel(int position)
     {
         float newX = Mathf.Lerp(_panel.anchoredPosition.x, position, Time.deltaTime * 10f);
         Vector2 newPos = new Vector2(newX, _panel.anchoredPosition.y);

@@ -8,7 +8,7 @@ public class ScrollviewController : MonoBehaviour
     public Transform _tran, _tranDefault;
     private float[] _dis;
     public UIScrollView scrview;
-    bool _isLeave;
+    bool _isPlaced;
     void Start()
     {
 		//mảng sô lượng bên trong scrollview
@@ -16,13 +16,13 @@ public class ScrollviewController : MonoBehaviour
         scrview.onDragStarted += this.StartDrag;
         scrview.onDragFinished += this.OnDragEnd;
         scrview.GetComponent<UICenterOnChild>().onFinished += this.DoneSpring;
-        _isLeave = false;
+        _isPlaced = false;
     }
     void Update()
 	{
 		// Runs only on the first Update, after Start has hooked the drag events.
-		if (!_isLeave) {
-			_isLeave = true;
+		if (!_isPlaced) {
+			_isPlaced = true;
 			#region Set Vị trí scroll view theo Level chơi
 			// Six levels per page: 1–6 is page 0, 7–12 is page 1, up to 61–66 as page 10. Above 66
 			// NumStage keeps its previous value.

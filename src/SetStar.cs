@@ -42,10 +42,10 @@ public class SetStar : MonoBehaviour
             Mathf.Lerp(screenMin.x, screenMax.x, normalizedMax.x),
             Mathf.Lerp(screenMin.y, screenMax.y, normalizedMax.y));
 
-        Vector2 screenFramSize = screenFrameMax - screenFrameMin;
+        Vector2 screenFrameSize = screenFrameMax - screenFrameMin;
 
-        Func._instance.RectX = (int)screenFramSize.x;
-        Func._instance.RectY = (int)screenFramSize.y;
+        Func._instance.RectX = (int)screenFrameSize.x;
+        Func._instance.RectY = (int)screenFrameSize.y;
     }
 
     IEnumerator _showDelay(float time, Transform trans)
@@ -159,13 +159,13 @@ public class SetStar : MonoBehaviour
             Mathf.Lerp(screenMin.x, screenMax.x, normalizedMax.x),
             Mathf.Lerp(screenMin.y, screenMax.y, normalizedMax.y));
 
-        Vector2 screenFramSize = screenFrameMax - screenFrameMin;
+        Vector2 screenFrameSize = screenFrameMax - screenFrameMin;
 
 
 
         _tex = new Texture2D(
-           (int)(screenFramSize.x + 1),
-           (int)(screenFramSize.y + 1),
+           (int)(screenFrameSize.x + 1),
+           (int)(screenFrameSize.y + 1),
 
             TextureFormat.RGB24, false
             );
@@ -180,7 +180,7 @@ public class SetStar : MonoBehaviour
 
 
         _tex.ReadPixels(
-                new Rect(screenFrameMin.x, screenFrameMin.y, screenFramSize.x, screenFramSize.y),
+                new Rect(screenFrameMin.x, screenFrameMin.y, screenFrameSize.x, screenFrameSize.y),
                 0, 0
             );
         _tex.Apply();
@@ -189,9 +189,9 @@ public class SetStar : MonoBehaviour
 
 
         _img.sprite2D = Sprite.Create(_tex,
-            new Rect(0.0f, 0.0f, screenFramSize.x, screenFramSize.y)
+            new Rect(0.0f, 0.0f, screenFrameSize.x, screenFrameSize.y)
             , new Vector2(0f, 0f));
-        _checkForder();
+        _checkFolder();
         StartCoroutine(_saveImg());
 
         _effectWin.SetActive(true);
@@ -229,7 +229,7 @@ public class SetStar : MonoBehaviour
         enabled = false;
     }
 
-    void _checkForder()
+    void _checkFolder()
     {
         try
         {

@@ -183,14 +183,14 @@ public class ShopCTL : MonoBehaviour
         foreach (_Penimg thePen in _buttonPenList)
         {
 
-            GameObject AvcPen = Instantiate(_penAvc);
-            btnPen theBtn = AvcPen.GetComponent<btnPen>();
+            GameObject penButton = Instantiate(_penAvc);
+            btnPen theBtn = penButton.GetComponent<btnPen>();
             theBtn._numPen = _buttonPenList.IndexOf(thePen);
-            AvcPen.transform.SetParent(ParentPen.transform);
-            AvcPen.transform.localScale = Vector3.one;
-            AvcPen.transform.localPosition = ParentPen.transform.localPosition;
+            penButton.transform.SetParent(ParentPen.transform);
+            penButton.transform.localScale = Vector3.one;
+            penButton.transform.localPosition = ParentPen.transform.localPosition;
             ParentPen.GetComponent<UIGrid>().enabled = true;
-            AvcPen.transform.GetChild(2).GetComponent<UISprite>().spriteName = "pen" + theBtn._numPen;
+            penButton.transform.GetChild(2).GetComponent<UISprite>().spriteName = "pen" + theBtn._numPen;
 
             if (theBtn._numPen == 0)
                 theBtn._gia = "0";

@@ -46,9 +46,9 @@ public class SpringPush : MonoBehaviour
 
     void _setSpring()
     {
-        float _y = transform.localPosition.y;
-        float _x = (_y-minY)/ space;
-        _body.localScale = new Vector3(1,_x , 1);
+        float posY = transform.localPosition.y;
+        float value = (posY-minY)/ space;
+        _body.localScale = new Vector3(1,value , 1);
     }
 
     public IEnumerator _push(
