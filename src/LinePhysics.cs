@@ -44,7 +44,7 @@ public class LinePhysics : MonoBehaviour
                 _checkStartDraw = true;
             }
         }
-        if (Input.GetMouseButton(0) && _line == null && _checkStartDraw == true)
+        if (Input.GetMouseButton(0) && _line == null && _checkStartDraw)
         {
             _startLine(new Vector2[] { mousePos });
         }
@@ -117,7 +117,7 @@ public class LinePhysics : MonoBehaviour
         Collider2D[] cols = Physics2D.OverlapPointAll(mouseP);
         foreach (var item in cols)
         {
-            if (_checkCollider(item.transform.tag, tags) == true)
+            if (_checkCollider(item.transform.tag, tags))
             {
                 return true;
             }
@@ -126,7 +126,7 @@ public class LinePhysics : MonoBehaviour
     }
     bool _drawLine(Vector2 position, bool check = true)
     {
-        if (_line == null || _lineSleep == true)
+        if (_line == null || _lineSleep)
         {
             return false;
         }
@@ -138,7 +138,7 @@ public class LinePhysics : MonoBehaviour
             var p = position;
             if ((p - _endPosCollider.offset).magnitude >= (check ? 5f : 0.1f))
             {
-                if (_pointList.Contains(p) == false)
+                if (!_pointList.Contains(p))
                 {
                     _pointList.Add(p);
                     _line.positionCount = _pointList.Count;
@@ -236,7 +236,7 @@ public class LinePhysics : MonoBehaviour
         int count = col.Cast(dir, hit, dir.magnitude, true);
         for (int i = 0; i < count; i++)
         {
-            if (_checkCollider(hit[i].collider.transform.tag, tags) == false)
+            if (!_checkCollider(hit[i].collider.transform.tag, tags))
             {
                 return hit[i];
             }

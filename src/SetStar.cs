@@ -32,7 +32,7 @@ public class SetStar : MonoBehaviour
         Vector2 normalizedMin = new Vector2(frameLocalMin.x / canvasSize.x, frameLocalMin.y / canvasSize.y);
         Vector2 normalizedMax = new Vector2(frameLocalMax.x / canvasSize.x, frameLocalMax.y / canvasSize.y);
 
-        Vector2 screenMin = new Vector2(0, 0);
+        Vector2 screenMin = Vector2.zero;
         Vector2 screenMax = new Vector2(width, height);
 
         Vector2 screenFrameMin = new Vector2(
@@ -149,7 +149,7 @@ public class SetStar : MonoBehaviour
         Vector2 normalizedMin = new Vector2(frameLocalMin.x / canvasSize.x, frameLocalMin.y / canvasSize.y);
         Vector2 normalizedMax = new Vector2(frameLocalMax.x / canvasSize.x, frameLocalMax.y / canvasSize.y);
 
-        Vector2 screenMin = new Vector2(0, 0);
+        Vector2 screenMin = Vector2.zero;
         Vector2 screenMax = new Vector2(width, height);
 
         Vector2 screenFrameMin = new Vector2(
@@ -190,7 +190,7 @@ public class SetStar : MonoBehaviour
 
         _img.sprite2D = Sprite.Create(_tex,
             new Rect(0.0f, 0.0f, screenFrameSize.x, screenFrameSize.y)
-            , new Vector2(0f, 0f));
+            , Vector2.zero);
         _checkFolder();
         StartCoroutine(_saveImg());
 
@@ -212,7 +212,7 @@ public class SetStar : MonoBehaviour
                 _tex = ScaleTexture(_tex, 182, 182 * _tex.height / _tex.width);
                 Func._instance._tex[Func._instance.LevelSelect] = Sprite.Create(_tex,
                     new Rect(0.0f, 0.0f, _tex.width, _tex.height)
-                    , new Vector2(0f, 0f));
+                    , Vector2.zero);
                 byte[] tmpImage = _tex.EncodeToPNG();
                 string pathTMP = System.IO.Path.Combine("/sdcard/brainlines/", "Level" + Func._instance.LevelSelect.ToString() + ".png");
                 System.IO.File.WriteAllBytes(pathTMP, tmpImage);

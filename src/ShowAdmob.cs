@@ -67,7 +67,7 @@ public class ShowAdmob : MonoBehaviour
     public void SetAdmobGoogle()
     {
         // A saved "ADS" of 1 removes ads. Every request and show checks this flag.
-        GlobalVariable.isremoveads = (PlayerPrefs.GetInt("ADS", 0) == 1) ? true : false;
+        GlobalVariable.isremoveads = PlayerPrefs.GetInt("ADS", 0) == 1;
         RequestBanner();
         RequestInterstitial();
         RequestRewardVideoAds();
@@ -141,7 +141,7 @@ public class ShowAdmob : MonoBehaviour
         {
             print(" OnAdLeavingApplication ");
         };
-        rewardAd.OnAdRewarded += (sender, args) => HandleRewardBasedVideoRewarded(sender, args);
+        rewardAd.OnAdRewarded += HandleRewardBasedVideoRewarded;
         initmobvistarewarded();
     }
     private void HandleRewardBasedVideoRewarded(object sender, Reward e)

@@ -83,7 +83,7 @@ public class pnlCTL : MonoBehaviour
 
             adsTween.ResetToBeginning();
             adsTween.from = new Vector3(0, -732);
-            adsTween.to = new Vector3(0, 0);
+            adsTween.to = Vector3.zero;
             adsTween.enabled = true;
         }
         else
@@ -108,7 +108,7 @@ public class pnlCTL : MonoBehaviour
             hintTween.ResetToBeginning();
             hintTween.enabled = true;
             hintTween.from = new Vector3(1529, 0);
-            hintTween.to = new Vector3(0, 0);
+            hintTween.to = Vector3.zero;
             Func._instance.NowPnlShow = "Hint";
             adsTween.ResetToBeginning();
             _LineHint.SetActive(true);
@@ -151,7 +151,7 @@ public class pnlCTL : MonoBehaviour
             hintTween.ResetToBeginning();
             hintTween.enabled = true;
             hintTween.from = new Vector3(1529, 0);
-            hintTween.to = new Vector3(0, 0);
+            hintTween.to = Vector3.zero;
             Func._instance.NowPnlShow = "Hint";
             adsTween.ResetToBeginning();
             _LineHint.SetActive(true);
