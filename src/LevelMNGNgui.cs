@@ -56,8 +56,8 @@ public class LevelMNGNgui : MonoBehaviour {
 			// them.
 			levelButton.numLevel = _levelList.IndexOf(obj)+1;
 			clone.name = "Level "+(_levelList.IndexOf(obj)+1).ToString();
-			// Six buttons per page: onPage counts within a page and page is the page index, so level 7
-			// lands under child 1. _tran needs at least one page per six levels or GetChild fails.
+			// Six buttons per page, so level 7 lands under child 1.
+			// _tran needs at least one page per six levels or GetChild fails.
 			if(onPage<6){
 			clone.transform.SetParent(_tran.GetChild(page));
 				onPage++;
