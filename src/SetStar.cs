@@ -248,7 +248,7 @@ public class SetStar : MonoBehaviour
     {
         Texture2D result = new Texture2D(targetWidth, targetHeight, source.format, false);
 
-                for (int i = 0; i < result.height; ++i)
+        for (int i = 0; i < result.height; ++i)
         {
             for (int j = 0; j < result.width; ++j)
             {
