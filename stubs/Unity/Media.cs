@@ -131,12 +131,10 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1;
         public bool mute;
         /// <summary>Writes the clip to the output unless the source is muted or silent.</summary>
         public void PlayOneShot(AudioClip clip) { if (!mute && volume > 0 && clip != null) Debug.Log("[sound] " + clip.name); }
-        public void Play() => PlayOneShot(clip);
     }
 }
 

@@ -117,25 +117,14 @@ namespace UnityEngine
         public string tag { get => go.tag; set => go.tag = value; }
         public override string name { get => go.name; set => go.name = value; }
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
     }
 
     public class Behaviour : Component
     {
-        bool _enabled = true;
-        public bool enabled
-        {
-            get => _enabled;
-            set
-            {
-                if (_enabled == value) return;
-                _enabled = value;
-                if (this is MonoBehaviour mb && mb.awoken && go.activeInHierarchy) Engine.Call(mb, value ? "OnEnable" : "OnDisable");
-            }
-        }
-        public bool isActiveAndEnabled => _enabled && go.activeInHierarchy;
+        public bool enabled { get; set; } = true;
+        public bool isActiveAndEnabled => enabled && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
